@@ -1,0 +1,86 @@
+using UnityEngine;
+using plyCommon;
+
+namespace brimeNix
+{
+	[plyBlock ("Variables", "metaData", "Get Float", BlockType.Variable, Order=85,
+		ShowIcon="meta",
+		CustomStyle="telviVia_VarYellowDark",
+		ReturnValueString="Return - Float",
+		ReturnValueType=typeof(Float_Value),
+		Description="Return the value of a metaData entry as Float.")]
+	public class GetMeta_asFloat_plyBlock : Float_Value 
+	{
+		[plyBlockField ("in",
+			ShowAfterField="as Float",
+			SubName="Target",
+			ShowName=true,
+			EmptyValueName="-self-",
+			Description="The Object from which to get the metaData.")]
+			public SystemObject_Value target;
+			
+		[plyBlockField ("Get",
+			SubName="Name - String",
+			ShowValue=true,
+			ShowName=false,
+			CustomValueStyle="telviVia_BoldLabel",
+			Description="Name of a metaData entry.")]
+			public string varName = "var";
+			
+		public override void Created ()
+			{
+				// An unset target is invalid here despite the -self- label.
+				blockIsValid=(!string.IsNullOrEmpty(varName)&&target!=null);
+				
+				if(!blockIsValid)
+					{
+						Log(LogType.Log,"The name and target must be set.");
+					}
+			}
+		
+		public override BlockReturn Run (BlockReturn param)
+			{
+				try
+					{
+						// Reset first so a failed lookup before conversion leaves zero.
+						value=0;
+						// Objects without plyMetaDataInterface cast to null and are logged as
+						// invalid targets.
+						plyCommon.plyMetaDataInterface po = target.RunAndGetSystemObject() as plyCommon.plyMetaDataInterface;
+						if(po!=null)
+							{
+								plyCommon.plyMetaData _var = po.GetMetaData(varName);
+								if(_var!=null)
+									{
+										// On a failed conversion the logged dataType shows the
+										// stored type.
+										if(_var.TryGetFloat(out value))
+											{
+												return BlockReturn.OK;
+											}
+											else
+											{
+												Log(LogType.Log, "The variable value can't be converted ["+varName+"] ["+_var.dataType+"]");
+											}
+									}
+									else
+									{
+										Log(LogType.Log, "The variable could not be found ["+varName+"]");
+									}
+							}
+							else
+							{
+								Log(LogType.Log, "The Target is invalid");
+							}
+					}
+				catch(System.Exception ex)
+					{
+						// Exceptions are logged and reported as Error instead of propagating.
+						Log(LogType.Log, ex.Message);
+					}
+					
+				return BlockReturn.Error;
+			}
+
+	}
+}
