@@ -26,7 +26,7 @@ public class ManagerNiveles : MonoBehaviour {
 	}
 	
 	public void PuedeDesbloquearOtroNivel(bool puede) {
-		yaDesbloqueoUnNivel = puede;
+		yaDesbloqueoUnNivel = !puede;
 	}
 	
 	/// <summary>
@@ -65,7 +65,7 @@ public class ManagerNiveles : MonoBehaviour {
 		int resultado = 0;
 		CargarDatos();
 
-		// The flag set through PuedeDesbloquearOtroNivel(true) blocks every unlock.
+		// The flag set through PuedeDesbloquearOtroNivel(false) blocks every unlock.
 		if(!yaDesbloqueoUnNivel) {
 			resultado++;
 			if(nroNivel > 1) {

@@ -105,37 +105,6 @@ namespace brimeNix
 	#endregion
 
     #region Collision Events
-    //Collision 2
-    [plyEvent("Collision/with info", "On Collision Enter", Description = "Called when this collider/ rigidbody has begun touching another rigidbody/ collider. Note that collision events are only sent if one of the colliders also has a non-kinematic rigid body attached.\n\n" +
-																		 "The following Temporary Variables will be set:\n\n" +
-																 		 "- <b>collisionObject</b>: is the GameObject that this one is colliding with.\n" +
-		                                                                 "- <b>collisionPoint</b>: is point of contact (Vector3)\n" +
-																 		 "- <b>collisionNormal</b>: is the normal (Vector3) of that point of contact.\n")]
-
-	public class CollisionEnterEvent2 : plyEvent
-	{
-		/// <summary>
-		/// The "with info" collision events are routed to the second collision handler, apart from
-		/// the plain ones below.
-		/// </summary>
-		public override System.Type HandlerType() { return typeof(EventHandler_Collision2); }
-	}
-
-	/// <summary>
-	/// Shares the "On Collision Enter"/"On Collision Exit" display names with the plain events;
-	/// only the category path tells them apart.
-	/// </summary>
-	[plyEvent("Collision/with info", "On Collision Exit", Description = "Called when this collider/ rigidbody has stopped touching another rigidbody/ collider. Note that collision events are only sent if one of the colliders also has a non-kinematic rigid body attached.\n\n" +
-																				"The following Temporary Variables will be set:\n\n" +
-																		 		"- <b>collisionObject</b>: is the GameObject that this one is colliding with.\n" +
-		                                                                 		"- <b>collisionPoint</b>: is point of contact (Vector3)\n" +
-																		 		"- <b>collisionNormal</b>: is the normal (Vector3) of that point of contact.\n")]
-	
-	public class CollisionExitEvent2 : plyEvent
-	{
-		public override System.Type HandlerType() { return typeof(EventHandler_Collision2); }
-	}
-
 	//Collision 1
 	[plyEvent("Collision", "On Collision Stay", Description = "Called once per frame for every collider/ rigidbody that is touching this rigidbody/ collider. Note that collision events are only sent if one of the colliders also has a non-kinematic rigid body attached.")]
 	public class CollisionStayEvent1 : plyEvent

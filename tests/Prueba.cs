@@ -1,0 +1,23 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in holds global state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts as the game does on a fresh install: no objects, no saved values.</summary>
+public abstract class Prueba
+{
+    protected Prueba()
+    {
+        Engine.Reset();
+        Escenas.objetos.Clear();
+        // The shop subscribes to the ad network's static event and never leaves it; a fresh
+        // install has no shop from an earlier run.
+        typeof(ChartBoostAndroidManager).GetField("didFinishInterstitialEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    protected static bool Registro(string texto) { return Engine.log.Any(l => l.Contains(texto)); }
+    protected static int Cargas(string escena) { return Engine.log.Count(l => l == "[engine] level loaded: " + escena); }
+}
