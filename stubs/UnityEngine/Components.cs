@@ -6,8 +6,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
+    public enum WrapMode { Default }
+    public enum AnimationBlendMode { Blend }
 
     public class AnimationState
     {

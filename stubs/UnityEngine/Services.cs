@@ -62,7 +62,7 @@ namespace UnityEngine
         public static void Quit() { Engine.Print("[engine] application quit"); }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -79,7 +79,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     /// <summary>The keys and buttons the host's part gave for this frame.</summary>
     public static class Input
