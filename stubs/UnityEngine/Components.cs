@@ -14,7 +14,7 @@ namespace UnityEngine
         public string name;
         public AnimationClip clip;
         public bool enabled;
-        public float time, speed = 1, weight;
+        public float time, speed = 1;
         public int layer;
         public WrapMode wrapMode;
         public AnimationBlendMode blendMode;
@@ -41,15 +41,12 @@ namespace UnityEngine
             if (s == null) return false;
             Stop();
             s.enabled = true;
-            s.weight = 1;
             return true;
         }
 
         public void Blend(string animation, float targetWeight, float fadeLength)
         {
-            AnimationState s = this[animation];
-            s.enabled = true;
-            s.weight = targetWeight;
+            this[animation].enabled = true;
         }
 
         public void Stop() { foreach (AnimationState s in estados) s.enabled = false; }

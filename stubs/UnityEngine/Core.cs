@@ -140,9 +140,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
-        public Animation animation { get { return gameObject.animation; } }
         public AudioSource audio { get { return gameObject.audio; } }
-        public Light light { get { return gameObject.light; } }
         public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
         public Renderer renderer { get { return gameObject.renderer; } }
     }
