@@ -290,6 +290,25 @@ public class TiendaTests : Prueba
         Assert.Equal("BuyCar", PlayerPrefs.GetString(CadenaMensajes.clave_nivel_a_cargar));
     }
 
+    [Fact]
+    public void UnAnuncioSoloPagaALaTiendaAbiertaAunqueSeHayaAbiertoAntes()
+    {
+        PlayerPrefs.SetInt(CadenaMensajes.clave_GOLD, 500);
+        Escenas.Cargar("MenuPrincipal");
+        string[] cargadas = new[] { "Tienda", "Atras", "Tienda" }.Select(boton =>
+        {
+            Engine.Frame();
+            Escenas.Click(boton);
+            return Escenas.CorrerHastaCarga(2);
+        }).ToArray();
+        Assert.Equal(new[] { "BuyCar", "MenuPrincipal", "BuyCar" }, cargadas);
+        Engine.Frame();
+        Escenas.Click("VerAnuncio");
+        Assert.Equal(1500, PlayerPrefs.GetInt(CadenaMensajes.clave_GOLD));
+        Escenas.Click("VerAnuncio");
+        Assert.Equal(2500, PlayerPrefs.GetInt(CadenaMensajes.clave_GOLD));
+    }
+
     [Theory]
     [InlineData(null, "Escena_Ciudad_01_build")]
     [InlineData("Escena_Ciudad_03_build", "Escena_Ciudad_03_build")]

@@ -13,8 +13,8 @@ public abstract class Prueba
     {
         Engine.Reset();
         Escenas.objetos.Clear();
-        // The shop subscribes to the ad network's static event and never leaves it; a fresh
-        // install has no shop from an earlier run.
+        // Reset drops the last test's objects without OnDestroy, so a shop of an earlier test would
+        // still be subscribed to the ad network's static event; a fresh install has none.
         typeof(ChartBoostAndroidManager).GetField("didFinishInterstitialEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 

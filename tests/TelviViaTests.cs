@@ -135,6 +135,51 @@ public class EventosTests : PruebaBlox
         Assert.Equal(sigue, blox.GetLocalVarValue("despues") != null);
     }
 
+    private class Cuenta : plyBlock
+    {
+        public int inicios;
+        public override void Initialise() { inicios++; }
+    }
+
+    [Fact]
+    public void ElArranqueIniciaUnaVezCadaBloqueValidoTambienEnCamposYCadenasHijas()
+    {
+        Cuenta arriba = new Cuenta(), hija = new Cuenta();
+        telviVia blox = Blox(Evento<StartEvent>("s", arriba, new plyBlock { child = hija },
+            new SetLocalVar_plyBlock { varName = "rpm", toValue = new Mecanim_GetFloatParam_plyBlock { paramName = (String_Value)Val("rpm"), cacheParam = true } }),
+            Evento<CustomEvent>("c", Temp("ref", new LocalVar_plyBlock { varName = "" })));
+        Assert.Equal(1, arriba.inicios);
+        Assert.Equal(1, hija.inicios);
+        Assert.True(Registro("The Variable Name must be set."));
+        blox.gameObject.AddComponent<Animator>().SetFloat("rpm", 1800.25f);
+        Engine.Frame();
+        Assert.Equal(1800.25f, blox.GetLocalVarValue("rpm"));
+    }
+
+    [Fact]
+    public void UnBloqueQueGuardaUnBloqueInvalidoEnUnCampoEsInvalido()
+    {
+        telviVia blox = Blox(Evento<StartEvent>("s", new SetLocalVar_plyBlock { varName = "dentro", toValue = new IsChild_telviViak() }, Local("despues", true)));
+        Assert.True(Registro("The Parent to check must be specified."));
+        Engine.Frame();
+        Assert.Null(blox.GetLocalVariable("dentro"));
+        Assert.Null(blox.GetLocalVarValue("despues"));
+    }
+
+    [Fact]
+    public void UnCambioDeEstadoTerminaLaPasadaDelManejador()
+    {
+        telviVia blox = Blox(Estado("Rojo", Evento<MouseDownEvent>("r", new SetState_plyBlock { newState = (String_Value)Val("Verde") })),
+            Estado("Verde", Evento<MouseDownEvent>("v1", Local("uno", true)), Evento<MouseDownEvent>("v2", Local("dos", true))));
+        Engine.Frame();
+        blox.gameObject.SendMessage("OnMouseDown");
+        Assert.Equal("Verde", blox.CurrentState.name);
+        Assert.Null(blox.GetLocalVarValue("dos"));
+        blox.gameObject.SendMessage("OnMouseDown");
+        Assert.Equal(true, blox.GetLocalVarValue("uno"));
+        Assert.Equal(true, blox.GetLocalVarValue("dos"));
+    }
+
     [Fact]
     public void IsValidFollowSoloAceptaLosTiposDadosExactos()
     {
@@ -277,6 +322,26 @@ public class VariablesTests : PruebaBlox
         Assert.Equal(BlockReturn.Error, booleano.Run(BlockReturn.OK));
         Assert.Equal(BlockReturn.Error, global.Run(BlockReturn.OK));
         Assert.Null(global.value);
+    }
+
+    [Fact]
+    public void UnGetConTipoDeUnaVariableDeOtroTipoDaElValorPorDefecto()
+    {
+        GetLocalVar_asFloat_plyBlock real = new GetLocalVar_asFloat_plyBlock { varName = "cuenta" };
+        GetLocalVar_asInt_plyBlock entero = new GetLocalVar_asInt_plyBlock { varName = "cuenta" };
+        GetLocalVar_asBool_plyBlock booleano = new GetLocalVar_asBool_plyBlock { varName = "cuenta" };
+        telviVia blox = BloxDe(real, entero, booleano);
+        blox.SetLocalVarValue("cuenta", 9);
+        for (int i = 0; i < 3; i++) Correr(blox, i.ToString());
+        Assert.Equal(9f, real.value);
+        Assert.Equal(9, entero.value);
+        Assert.True(booleano.value);
+        blox.SetLocalVarValue("cuenta", "nueve");
+        for (int i = 0; i < 3; i++) Correr(blox, i.ToString());
+        Assert.True(Registro("can't be converted [cuenta] [String]"));
+        Assert.Equal(0f, real.value);
+        Assert.Equal(0, entero.value);
+        Assert.False(booleano.value);
     }
 
     [Fact]

@@ -33,6 +33,10 @@ public class ManagerBuyCar : MonoBehaviour {
 		ChartBoostAndroidManager.didFinishInterstitialEvent += didFinishInterstitial;
 	}
 
+	void OnDestroy() {
+		ChartBoostAndroidManager.didFinishInterstitialEvent -= didFinishInterstitial;
+	}
+
 	// Use this for initialization
 	void Start () {
 		musicManager = GameObject.FindGameObjectWithTag("MusicManager").GetComponent<MusicManager>();

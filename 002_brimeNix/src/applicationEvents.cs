@@ -51,6 +51,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			pauseEvents = new List<plyEvent>(0);
 			focusEvents = new List<plyEvent>(0);
 			quitEvents = new List<plyEvent>(0);

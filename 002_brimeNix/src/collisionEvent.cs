@@ -47,6 +47,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			enterEvents = new List<plyEvent>(0);
 			exitEvents = new List<plyEvent>(0);
 			stayEvents = new List<plyEvent>(0);
@@ -135,6 +136,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			enterEvents = new List<plyEvent>(0);
 			exitEvents = new List<plyEvent>(0);
 			stayEvents = new List<plyEvent>(0);

@@ -56,6 +56,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			mouseDownEvents = new List<plyEvent>(0);
 			mouseUpEvents = new List<plyEvent>(0);
 			mouseUpButtonEvents = new List<plyEvent>(0);
@@ -145,6 +146,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			dragEvents = new List<plyEvent>(0);
 			enterEvents = new List<plyEvent>(0);
 			exitEvents = new List<plyEvent>(0);

@@ -60,29 +60,29 @@ namespace brimeNix
 		}
 
 		/// <summary>
-		/// A Bool, or an Int (non-zero is true).
+		/// A Bool, or an Int (non-zero is true); any other type gives false.
 		/// </summary>
 		public bool TryGetBool(out bool value)
 		{
-			value = type == VariableType.Bool ? boolValue : intValue != 0;
+			value = type == VariableType.Bool ? boolValue : type == VariableType.Int && intValue != 0;
 			return type == VariableType.Bool || type == VariableType.Int;
 		}
 
 		/// <summary>
-		/// An Int, or a Float cut to its whole part.
+		/// An Int, or a Float cut to its whole part; any other type gives 0.
 		/// </summary>
 		public bool TryGetInt(out int value)
 		{
-			value = type == VariableType.Int ? intValue : (int)floatValue;
+			value = type == VariableType.Int ? intValue : type == VariableType.Float ? (int)floatValue : 0;
 			return type == VariableType.Int || type == VariableType.Float;
 		}
 
 		/// <summary>
-		/// A Float, or an Int.
+		/// A Float, or an Int; any other type gives 0.
 		/// </summary>
 		public bool TryGetFloat(out float value)
 		{
-			value = type == VariableType.Float ? floatValue : intValue;
+			value = type == VariableType.Float ? floatValue : type == VariableType.Int ? intValue : 0f;
 			return type == VariableType.Float || type == VariableType.Int;
 		}
 

@@ -25,11 +25,13 @@ namespace brimeNix
 		private plyVarList tempVars = new plyVarList();
 		private List<plyEventHandler> handlers = new List<plyEventHandler>();
 		private List<KeyValuePair<plyEvent, float>> delayedEvents = new List<KeyValuePair<plyEvent, float>>();
+		private List<KeyValuePair<plyBlock, plyBlock>> heldBlocks = new List<KeyValuePair<plyBlock, plyBlock>>();
 		private bool stateChanged;
 
 		/// <summary>
 		/// Links every block to this object, its State and Event, calls Created on each, then
-		/// Initialise on the events, and hands the first State's events to their handlers.
+		/// Initialise on the events and on every other valid block; a block holding an invalid
+		/// block in a field is invalid too. Then hands the first State's events to their handlers.
 		/// </summary>
 		void Awake()
 		{
@@ -58,6 +60,10 @@ namespace brimeNix
 					e.Initialise();
 				}
 			}
+			foreach (plyBlock b in linked) if (b.owner != null && b.blockIsValid) b.Initialise();
+			// Held blocks follow their holder in the list, so the last pairs are checked first.
+			for (int i = heldBlocks.Count - 1; i >= 0; i--)
+				if (!heldBlocks[i].Value.blockIsValid) heldBlocks[i].Key.blockIsValid = false;
 			if (states.Count > 0)
 			{
 				CurrentState = states[0];
@@ -80,7 +86,10 @@ namespace brimeNix
 				foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
 					if (f.DeclaringType != typeof(plyBlock) && f.GetValue(b) is plyBlock)
+					{
+						heldBlocks.Add(new KeyValuePair<plyBlock, plyBlock>(b, (plyBlock)f.GetValue(b)));
 						Link((plyBlock)f.GetValue(b), b, s, e, linked);
+					}
 				}
 				Link(b.child, b, s, e, linked);
 			}

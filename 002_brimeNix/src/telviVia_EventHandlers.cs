@@ -53,12 +53,12 @@ namespace brimeNix
 		private GUIContent tooltip = new GUIContent();
 		private Vector2 wh = Vector2.zero;
 		/// <summary>
-		/// Cleared before each GUI pass; stops the loop once set, though this class never sets it
-		/// to true.
+		/// Cleared before each GUI pass; set by StateChanged, it stops the loop.
 		/// </summary>
 		bool stateChanged;
 
 		public override void StateChanged() {
+			stateChanged = true;
 			// A new list rather than Clear, so the old state's events are dropped at once.
 			guiEvents = new List<plyEvent>(0);
 		}

@@ -56,6 +56,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			enterEvents = new List<plyEvent>(0);
 			exitEvents = new List<plyEvent>(0);
 			stayEvents = new List<plyEvent>(0);
@@ -150,6 +151,7 @@ namespace brimeNix
 		
 		public override void StateChanged ()
 		{
+			stateChanged = true;
 			enterEvents = new List<plyEvent>(0);
 			exitEvents = new List<plyEvent>(0);
 			stayEvents = new List<plyEvent>(0);
