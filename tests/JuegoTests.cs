@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using ColladaImporter;
 using UnityEngine;
@@ -17,15 +18,18 @@ public class ColladaTests : Prueba
     public void ImportaCadaNodoDeLaEscenaConSuNombreYMatriz()
     {
         var objetos = Leer().getLevelObjectList();
-        Assert.Equal(new[] { "Cube", "Camera", "Big", "Casa_1234" }, objetos.Select(o => o.name));
+        Assert.Equal(new[] { "Cube", "Camera", "Big_Cube", "Casa_1234" }, objetos.Select(o => o.name));
         Assert.Equal(5, objetos[0].matrix.m03);
     }
 
     [Fact]
     public void LaMatrizSeLeeFilaPorFilaYUnNodoSinMatrizQuedaEnCero()
     {
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
         var objetos = Leer().getLevelObjectList();
-        Assert.Equal(2, objetos[1].matrix.m13);
+        CultureInfo.CurrentCulture = cultura;
+        Assert.Equal(2.5f, objetos[1].matrix.m13);
         Assert.Equal(3, objetos[1].matrix.m23);
         Assert.Equal(1, objetos[1].matrix.m33);
         Assert.Equal(0, objetos[2].matrix.m00);

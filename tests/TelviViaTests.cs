@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using brimeNix;
 using plyCommon;
 using UnityEngine;
@@ -96,7 +97,7 @@ public class EventosTests : PruebaBlox
     {
         telviVia blox = Blox(
             Evento<OnGUIEvent>("g", new OnGUI_Label_plyBlock { content = new OnGUI_Content { text = "Hola" } }),
-            Evento<PauseEvent>("p", Local("pausa", true)), Evento<CollisionEnterEvent2>("c", Local("choque", true)),
+            Evento<PauseEvent>("p", Local("pausa", true)), Evento<CollisionEnterEvent2>("c", Local("choque", true)), Evento<CollisionExitEvent2>("ce", Local("separado", true)),
             Evento<TriggerEnterEvent>("t", Local("entro", true)), Evento<MouseDownEvent>("m", Local("click", true)));
         Engine.Frame();
         Assert.Contains("Label: Hola", Engine.guiDrawn);
@@ -110,6 +111,8 @@ public class EventosTests : PruebaBlox
         Assert.Same(otro, blox.GetTempVarValue("collisionObject"));
         Assert.Equal(new Vector3(1, 2, 3), blox.GetTempVarValue("collisionPoint"));
         Assert.Equal(true, blox.GetLocalVarValue("choque"));
+        blox.gameObject.SendMessage("OnCollisionExit", new Collision(otro));
+        Assert.Equal(true, blox.GetLocalVarValue("separado"));
 
         blox.gameObject.SendMessage("OnTriggerEnter", otro.AddComponent<Collider>());
         Assert.Same(otro, blox.GetTempVarValue("triggerObject"));
@@ -166,16 +169,34 @@ public class EventosTests : PruebaBlox
         Assert.Null(blox.GetLocalVarValue("despues"));
     }
 
-    [Fact]
-    public void UnCambioDeEstadoTerminaLaPasadaDelManejador()
+    [Theory]
+    [InlineData(typeof(MouseDownEvent), "OnMouseDown")]
+    [InlineData(typeof(MouseEnterEvent), "OnMouseEnter")]
+    [InlineData(typeof(TriggerEnterEvent), "OnTriggerEnter")]
+    [InlineData(typeof(TriggerEnterEvent2), "OnTriggerEnter")]
+    [InlineData(typeof(PauseEvent), "OnApplicationPause")]
+    [InlineData(typeof(CollisionEnterEvent1), "OnCollisionEnter")]
+    [InlineData(typeof(CollisionEnterEvent2), "OnCollisionEnter")]
+    [InlineData(typeof(OnGUIEvent), null)]
+    public void UnCambioDeEstadoTerminaLaPasadaDelManejador(Type tipo, string mensaje)
     {
-        telviVia blox = Blox(Estado("Rojo", Evento<MouseDownEvent>("r", new SetState_plyBlock { newState = (String_Value)Val("Verde") })),
-            Estado("Verde", Evento<MouseDownEvent>("v1", Local("uno", true)), Evento<MouseDownEvent>("v2", Local("dos", true))));
-        Engine.Frame();
-        blox.gameObject.SendMessage("OnMouseDown");
+        Func<string, plyBlock, plyEvent> evento = (nombre, bloque) =>
+        {
+            plyEvent e = (plyEvent)Activator.CreateInstance(tipo);
+            e.name = nombre;
+            e.blocks.Add(bloque);
+            return e;
+        };
+        telviVia blox = Blox(Estado("Rojo", evento("r", new SetState_plyBlock { newState = (String_Value)Val("Verde") })),
+            Estado("Verde", evento("v1", Local("uno", true)), evento("v2", Local("dos", true))));
+        GameObject otro = new GameObject("Otro");
+        object valor = mensaje == "OnApplicationPause" ? true : mensaje == "OnTriggerEnter" ? otro.AddComponent<Collider>() : new Collision(otro, new ContactPoint());
+        Action pasada = mensaje == null ? () => Engine.Frame() : () => blox.gameObject.SendMessage(mensaje, valor);
+        if (mensaje != null) Engine.Frame();
+        pasada();
         Assert.Equal("Verde", blox.CurrentState.name);
         Assert.Null(blox.GetLocalVarValue("dos"));
-        blox.gameObject.SendMessage("OnMouseDown");
+        pasada();
         Assert.Equal(true, blox.GetLocalVarValue("uno"));
         Assert.Equal(true, blox.GetLocalVarValue("dos"));
     }
@@ -373,7 +394,9 @@ public class MetaDataTests : PruebaBlox
         GetMeta_asComponent_plyBlock componente = new GetMeta_asComponent_plyBlock { target = objetivo, varName = "luz" };
         GetMeta_asGameObject_plyBlock objeto = new GetMeta_asGameObject_plyBlock { target = objetivo, varName = "luz" };
         GetMeta_asUnityObject_plyBlock unity = new GetMeta_asUnityObject_plyBlock { target = objetivo, varName = "clip" };
-        telviVia blox = BloxDe(booleano, color, real, componente, objeto, unity);
+        plyValue_Block[] propios = { new GetMeta_asBool_plyBlock { varName = "b" }, new GetMeta_asColor_plyBlock { varName = "c" },
+            new GetMeta_asFloat_plyBlock { varName = "f" }, new GetMeta_asComponent_plyBlock { varName = "luz" } };
+        telviVia blox = BloxDe(booleano, color, real, componente, objeto, unity, propios[0], propios[1], propios[2], propios[3]);
         plyMetaDataComponent datos = blox.gameObject.AddComponent<plyMetaDataComponent>();
         Light luz = blox.gameObject.AddComponent<Light>();
         AudioClip clip = new AudioClip();
@@ -388,6 +411,7 @@ public class MetaDataTests : PruebaBlox
         Assert.Same(luz, componente.value);
         Assert.Same(blox.gameObject, objeto.value);
         Assert.Same(clip, unity.value);
+        Assert.Equal(new object[] { true, Color.black, 1.5f, luz }, propios.Select(p => p.blockIsValid && p.Run(BlockReturn.OK) == BlockReturn.OK ? p.RunAndGetValue() : null));
 
         booleano.varName = "c";
         Assert.Equal(BlockReturn.Error, booleano.Run(BlockReturn.OK));
@@ -486,12 +510,15 @@ public class ComponentesTests : PruebaBlox
     }
 
     [Fact]
-    public void UnBloqueDeMecanimSinAnimatorDaError()
+    public void UnBloqueSinSuComponenteDaError()
     {
         Mecanim_GetSpeed_plyBlock rapidez = new Mecanim_GetSpeed_plyBlock();
-        BloxDe(rapidez);
+        Animation_StopAll_plyBlock parar = new Animation_StopAll_plyBlock();
+        BloxDe(rapidez, parar);
         Assert.Equal(BlockReturn.Error, rapidez.Run(BlockReturn.OK));
         Assert.True(Registro("The target is invalid."));
+        Assert.Equal(BlockReturn.Error, parar.Run(BlockReturn.OK));
+        Assert.True(Registro("Target is invalid."));
     }
 
     [Fact]

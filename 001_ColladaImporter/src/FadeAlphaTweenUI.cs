@@ -78,7 +78,7 @@ public class FadeAlphaTweenUI : MonoBehaviour {
             return;
         }
         for (int i = 0; i < imagenes.Length; i++){
-            imagenes[i].CrossFadeAlpha(toTargetAlfa, tiempoDuracion, true);
+            imagenes[i].CrossFadeAlpha(toTargetAlfa, tiempoDuracion, ignoreTimeScale);
         }
         if (aplicarDelaySoloAlInicio == true){
             delay = 0;

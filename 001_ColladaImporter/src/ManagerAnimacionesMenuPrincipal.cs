@@ -33,6 +33,7 @@ public class ManagerAnimacionesMenuPrincipal : MonoBehaviour {
 
     public void FadeSettingsIn() {
         // The panel is activated before Reset so it is visible while it fades in.
+        CancelInvoke("DesactivarSettings");
         panelSettings.SetActive(true);
         fadeSettings.Reset();
     }
@@ -47,6 +48,7 @@ public class ManagerAnimacionesMenuPrincipal : MonoBehaviour {
     }
 
     public void FadeExitIn() {
+        CancelInvoke("DesactivarExit");
         panelExit.SetActive(true);
         fadeExit.Reset();
     }

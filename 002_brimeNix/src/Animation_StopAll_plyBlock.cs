@@ -48,9 +48,7 @@ namespace brimeNix
                 {
                     blockIsValid = false;
                     Log(LogType.Error, "Target is invalid.");
-                    // Unlike the other blocks, a missing target returns OK, so the chain continues
-                    // even though the block is now marked invalid.
-                    return BlockReturn.OK;
+                    return BlockReturn.Error;
                 }
             }
 

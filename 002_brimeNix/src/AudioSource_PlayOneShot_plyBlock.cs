@@ -66,8 +66,7 @@ namespace brimeNix
 				aud = targ as AudioSource;
 				if (aud == null)
 				{
-					// Unlike the other audio blocks, a bad target here logs but leaves the block
-					// valid.
+					blockIsValid = false;
 					Log(LogType.Error, "Target is invalid.");
 					return BlockReturn.Error;
 				}

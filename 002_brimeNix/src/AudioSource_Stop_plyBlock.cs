@@ -48,9 +48,7 @@ namespace brimeNix
 				{
 					blockIsValid = false;
 					Log(LogType.Error, "Target is invalid.");
-					// This failure path marks the block invalid and logs, yet returns OK rather
-					// than Error.
-					return BlockReturn.OK;
+					return BlockReturn.Error;
 				}
 			}
 

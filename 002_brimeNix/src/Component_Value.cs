@@ -71,12 +71,12 @@ namespace brimeNix
 			
 		public override void Created ()
 			{
-				// An unset target is invalid here despite the -self- label.
-				blockIsValid=(!string.IsNullOrEmpty(varName)&&target!=null);
+				// An unset target is -self-: the metaData on this telviVia's object.
+				blockIsValid=!string.IsNullOrEmpty(varName);
 				
 				if(!blockIsValid)
 					{
-						Log(LogType.Log,"The name and target must be set.");
+						Log(LogType.Log,"The name must be set.");
 					}
 			}
 		
@@ -86,7 +86,7 @@ namespace brimeNix
 					{
 						// Cleared first so every failure path returns with a null value.
 						value=null;
-						plyCommon.plyMetaDataInterface po = target.RunAndGetSystemObject() as plyCommon.plyMetaDataInterface;
+						plyCommon.plyMetaDataInterface po = target==null ? owningBlox.GetComponent<plyCommon.plyMetaDataInterface>() : target.RunAndGetSystemObject() as plyCommon.plyMetaDataInterface;
 						if(po!=null)
 							{
 								plyCommon.plyMetaData _var = po.GetMetaData(varName);

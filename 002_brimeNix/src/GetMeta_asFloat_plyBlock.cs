@@ -29,12 +29,12 @@ namespace brimeNix
 			
 		public override void Created ()
 			{
-				// An unset target is invalid here despite the -self- label.
-				blockIsValid=(!string.IsNullOrEmpty(varName)&&target!=null);
+				// An unset target is -self-: the metaData on this telviVia's object.
+				blockIsValid=!string.IsNullOrEmpty(varName);
 				
 				if(!blockIsValid)
 					{
-						Log(LogType.Log,"The name and target must be set.");
+						Log(LogType.Log,"The name must be set.");
 					}
 			}
 		
@@ -46,7 +46,7 @@ namespace brimeNix
 						value=0;
 						// Objects without plyMetaDataInterface cast to null and are logged as
 						// invalid targets.
-						plyCommon.plyMetaDataInterface po = target.RunAndGetSystemObject() as plyCommon.plyMetaDataInterface;
+						plyCommon.plyMetaDataInterface po = target==null ? owningBlox.GetComponent<plyCommon.plyMetaDataInterface>() : target.RunAndGetSystemObject() as plyCommon.plyMetaDataInterface;
 						if(po!=null)
 							{
 								plyCommon.plyMetaData _var = po.GetMetaData(varName);

@@ -193,8 +193,11 @@ namespace brimeNix
 				return;
 		
 			bloxObject.SetTempVarValue("collisionObject", collision.gameObject);
-			bloxObject.SetTempVarValue("collisionPoint", collision.contacts[0].point);
-			bloxObject.SetTempVarValue("collisionNormal", collision.contacts[0].normal);
+			if (collision.contacts.Length > 0)
+			{
+				bloxObject.SetTempVarValue("collisionPoint", collision.contacts[0].point);
+				bloxObject.SetTempVarValue("collisionNormal", collision.contacts[0].normal);
+			}
 			
 			stateChanged = false;
 			for (int i = 0; i < exitEvents.Count; i++)

@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace ColladaImporter
 {
@@ -112,9 +113,9 @@ namespace ColladaImporter
                         if (Regex.IsMatch(ochild.Attributes["id"].Value, mdlMatch, RegexOptions.IgnoreCase))
                         {
                             Debug.Log("  (match for '{0}' found) " + mdlMatch);
-                            // Keeps only the text before the first underscore: "Cube_001" gives
-                            // "Cube", but "Big_Cube_001" gives "Big".
-                            extractedName = ochild.Attributes["id"].Value.Split('_')[0];
+                            // Drops only the suffix: "Cube_001" gives "Cube", "Big_Cube_001"
+                            // gives "Big_Cube".
+                            extractedName = Regex.Replace(ochild.Attributes["id"].Value, mdlMatch, "");
                         }
                         else
                         {
@@ -143,32 +144,32 @@ namespace ColladaImporter
                                 // rejects.
                                 var matri = object3.InnerText.Split(chars);
 
-                                // float.Parse uses the current culture, so "0.5" reads as written
-                                // only where '.' is the decimal separator.
+                                // Read with the invariant culture, so "0.5" reads as written
+                                // whatever the machine's decimal separator.
                                 var matrix = new Matrix4x4();
 
                                 // Values fill row by row, so entries 3, 7 and 11 land in m03, m13
                                 // and m23, Unity's translation: "1 0 0 5 0 1 0 0 0 0 1 0 0 0 0 1"
                                 // moves x by 5. Fewer than sixteen values throws.
-                                matrix.m00 = float.Parse(matri[0]);
-                                matrix.m01 = float.Parse(matri[1]);
-                                matrix.m02 = float.Parse(matri[2]);
-                                matrix.m03 = float.Parse(matri[3]);
+                                matrix.m00 = float.Parse(matri[0], CultureInfo.InvariantCulture);
+                                matrix.m01 = float.Parse(matri[1], CultureInfo.InvariantCulture);
+                                matrix.m02 = float.Parse(matri[2], CultureInfo.InvariantCulture);
+                                matrix.m03 = float.Parse(matri[3], CultureInfo.InvariantCulture);
 
-                                matrix.m10 = float.Parse(matri[4]);
-                                matrix.m11 = float.Parse(matri[5]);
-                                matrix.m12 = float.Parse(matri[6]);
-                                matrix.m13 = float.Parse(matri[7]);
+                                matrix.m10 = float.Parse(matri[4], CultureInfo.InvariantCulture);
+                                matrix.m11 = float.Parse(matri[5], CultureInfo.InvariantCulture);
+                                matrix.m12 = float.Parse(matri[6], CultureInfo.InvariantCulture);
+                                matrix.m13 = float.Parse(matri[7], CultureInfo.InvariantCulture);
 
-                                matrix.m20 = float.Parse(matri[8]);
-                                matrix.m21 = float.Parse(matri[9]);
-                                matrix.m22 = float.Parse(matri[10]);
-                                matrix.m23 = float.Parse(matri[11]);
+                                matrix.m20 = float.Parse(matri[8], CultureInfo.InvariantCulture);
+                                matrix.m21 = float.Parse(matri[9], CultureInfo.InvariantCulture);
+                                matrix.m22 = float.Parse(matri[10], CultureInfo.InvariantCulture);
+                                matrix.m23 = float.Parse(matri[11], CultureInfo.InvariantCulture);
 
-                                matrix.m30 = float.Parse(matri[12]);
-                                matrix.m31 = float.Parse(matri[13]);
-                                matrix.m32 = float.Parse(matri[14]);
-                                matrix.m33 = float.Parse(matri[15]);
+                                matrix.m30 = float.Parse(matri[12], CultureInfo.InvariantCulture);
+                                matrix.m31 = float.Parse(matri[13], CultureInfo.InvariantCulture);
+                                matrix.m32 = float.Parse(matri[14], CultureInfo.InvariantCulture);
+                                matrix.m33 = float.Parse(matri[15], CultureInfo.InvariantCulture);
 
                                 mesh.matrix = matrix;
 
