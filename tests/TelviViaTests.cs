@@ -162,7 +162,7 @@ public class EventosTests : PruebaBlox
     [Fact]
     public void UnBloqueQueGuardaUnBloqueInvalidoEnUnCampoEsInvalido()
     {
-        telviVia blox = Blox(Evento<StartEvent>("s", new SetLocalVar_plyBlock { varName = "dentro", toValue = new IsChild_telviViak() }, Local("despues", true)));
+        telviVia blox = Blox(Evento<StartEvent>("s", new SetLocalVar_plyBlock { varName = "dentro", toValue = new IsChild_plyBlock() }, Local("despues", true)));
         Assert.True(Registro("The Parent to check must be specified."));
         Engine.Frame();
         Assert.Null(blox.GetLocalVariable("dentro"));
@@ -585,7 +585,7 @@ public class ComponentesTests : PruebaBlox
     {
         GameObject_Value padre = new GameObject_Value();
         GetObjectTag_plyBlock tag = new GetObjectTag_plyBlock();
-        IsChild_telviViak hijo = new IsChild_telviViak { parent = padre };
+        IsChild_plyBlock hijo = new IsChild_plyBlock { parent = padre };
         telviVia blox = Blox(Evento<CustomEvent>("0", tag), Evento<CustomEvent>("1", new SetObjectParent_plyBlock { parent = padre }),
             Evento<CustomEvent>("2", hijo), Evento<CustomEvent>("3", new SetObjectParent_plyBlock()),
             Evento<UpdateEvent>("u", Temp("arriba", new UnityInput_GetMouseButtonUp_plyBlock())));

@@ -7,7 +7,7 @@ namespace brimeNix
 		ReturnValueType=typeof(Bool_Value),
 		ReturnValueString="Return - Boolean",
 		Description="Return True if the object is a child of specified object.")]
-	public class IsChild_telviViak:Bool_Value
+	public class IsChild_plyBlock:Bool_Value
 	{
 		[plyBlockField ("target",
 			EmptyValueName="-self-",
