@@ -79,7 +79,7 @@ namespace ColladaImporter
         {
             // Levels read below are library_visual_scenes, then visual_scene, then node; nodes
             // nested inside another node are not recorded.
-            XmlNodeList listOfSomething = doc.GetElementsByTagName(elements_on_screen);
+            XmlNodeList visualSceneLibraries = doc.GetElementsByTagName(elements_on_screen);
             //the just interested in the visual scene lib
             //along these include it has:
 
@@ -89,39 +89,38 @@ namespace ColladaImporter
 
 
             //foreach node within the library
-            foreach (XmlNode node in listOfSomething)
+            foreach (XmlNode library in visualSceneLibraries)
             {
 
                 //get the node id
                 //the id determines if the node is a matrix etc...
                 string extractedName = string.Empty;
-                XmlElement elem = (XmlElement)node;
 
                 //next child of level 1
                 //  contains:
                 //  element = id or node
-                foreach (XmlNode child in node)
+                foreach (XmlNode child in library)
                 {
-                    XmlElement ielem = (XmlElement)child;
+                    XmlElement visualScene = (XmlElement)child;
 
                     //next child of level two
                     //contains
                     //element = node or camera or light
-                    foreach (XmlNode ochild in (XmlNode)ielem)
+                    foreach (XmlNode sceneNode in visualScene)
                     {
                         //id has '_0xx' suffix, remove it. '_0x' naming means level
-                        if (Regex.IsMatch(ochild.Attributes["id"].Value, mdlMatch, RegexOptions.IgnoreCase))
+                        if (Regex.IsMatch(sceneNode.Attributes["id"].Value, mdlMatch, RegexOptions.IgnoreCase))
                         {
                             Debug.Log("  (match for '{0}' found) " + mdlMatch);
                             // Drops only the suffix: "Cube_001" gives "Cube", "Big_Cube_001"
                             // gives "Big_Cube".
-                            extractedName = Regex.Replace(ochild.Attributes["id"].Value, mdlMatch, "");
+                            extractedName = Regex.Replace(sceneNode.Attributes["id"].Value, mdlMatch, "");
                         }
                         else
                         {
                             Debug.Log("  (doesnt match for " + extractedName + " found) " + mdlMatch);
                             // Ids without a three-digit suffix are kept whole, e.g. "Camera".
-                            extractedName = ochild.Attributes["id"].Value;
+                            extractedName = sceneNode.Attributes["id"].Value;
                         }
                         //create a new mesh with inital node id
                         mesh = new CMesh();
@@ -130,19 +129,19 @@ namespace ColladaImporter
                         mesh.name = extractedName;
 
                         //match node type
-                        foreach (XmlNode object3 in ochild)
+                        foreach (XmlNode nodeElement in sceneNode)
                         {
 
 
 
                             //get the related matriy
-                            if (object3.Name == "matrix" && object3.Attributes["sid"].Value == "transform")
+                            if (nodeElement.Name == "matrix" && nodeElement.Attributes["sid"].Value == "transform")
                             {
                                 char[] chars = new char[] { ' ' };
                                 // Values must be separated by single spaces; a double space or
                                 // line break yields an empty or merged entry that float.Parse
                                 // rejects.
-                                var matri = object3.InnerText.Split(chars);
+                                var matrixValues = nodeElement.InnerText.Split(chars);
 
                                 // Read with the invariant culture, so "0.5" reads as written
                                 // whatever the machine's decimal separator.
@@ -151,25 +150,25 @@ namespace ColladaImporter
                                 // Values fill row by row, so entries 3, 7 and 11 land in m03, m13
                                 // and m23, Unity's translation: "1 0 0 5 0 1 0 0 0 0 1 0 0 0 0 1"
                                 // moves x by 5. Fewer than sixteen values throws.
-                                matrix.m00 = float.Parse(matri[0], CultureInfo.InvariantCulture);
-                                matrix.m01 = float.Parse(matri[1], CultureInfo.InvariantCulture);
-                                matrix.m02 = float.Parse(matri[2], CultureInfo.InvariantCulture);
-                                matrix.m03 = float.Parse(matri[3], CultureInfo.InvariantCulture);
+                                matrix.m00 = float.Parse(matrixValues[0], CultureInfo.InvariantCulture);
+                                matrix.m01 = float.Parse(matrixValues[1], CultureInfo.InvariantCulture);
+                                matrix.m02 = float.Parse(matrixValues[2], CultureInfo.InvariantCulture);
+                                matrix.m03 = float.Parse(matrixValues[3], CultureInfo.InvariantCulture);
 
-                                matrix.m10 = float.Parse(matri[4], CultureInfo.InvariantCulture);
-                                matrix.m11 = float.Parse(matri[5], CultureInfo.InvariantCulture);
-                                matrix.m12 = float.Parse(matri[6], CultureInfo.InvariantCulture);
-                                matrix.m13 = float.Parse(matri[7], CultureInfo.InvariantCulture);
+                                matrix.m10 = float.Parse(matrixValues[4], CultureInfo.InvariantCulture);
+                                matrix.m11 = float.Parse(matrixValues[5], CultureInfo.InvariantCulture);
+                                matrix.m12 = float.Parse(matrixValues[6], CultureInfo.InvariantCulture);
+                                matrix.m13 = float.Parse(matrixValues[7], CultureInfo.InvariantCulture);
 
-                                matrix.m20 = float.Parse(matri[8], CultureInfo.InvariantCulture);
-                                matrix.m21 = float.Parse(matri[9], CultureInfo.InvariantCulture);
-                                matrix.m22 = float.Parse(matri[10], CultureInfo.InvariantCulture);
-                                matrix.m23 = float.Parse(matri[11], CultureInfo.InvariantCulture);
+                                matrix.m20 = float.Parse(matrixValues[8], CultureInfo.InvariantCulture);
+                                matrix.m21 = float.Parse(matrixValues[9], CultureInfo.InvariantCulture);
+                                matrix.m22 = float.Parse(matrixValues[10], CultureInfo.InvariantCulture);
+                                matrix.m23 = float.Parse(matrixValues[11], CultureInfo.InvariantCulture);
 
-                                matrix.m30 = float.Parse(matri[12], CultureInfo.InvariantCulture);
-                                matrix.m31 = float.Parse(matri[13], CultureInfo.InvariantCulture);
-                                matrix.m32 = float.Parse(matri[14], CultureInfo.InvariantCulture);
-                                matrix.m33 = float.Parse(matri[15], CultureInfo.InvariantCulture);
+                                matrix.m30 = float.Parse(matrixValues[12], CultureInfo.InvariantCulture);
+                                matrix.m31 = float.Parse(matrixValues[13], CultureInfo.InvariantCulture);
+                                matrix.m32 = float.Parse(matrixValues[14], CultureInfo.InvariantCulture);
+                                matrix.m33 = float.Parse(matrixValues[15], CultureInfo.InvariantCulture);
 
                                 mesh.matrix = matrix;
 
