@@ -39,7 +39,7 @@ public class ManagerNiveles : MonoBehaviour {
 			for(int i = 0; i < cantNiveles; i++) {
 				// A missing key reads as 0, which counts as unlocked.
 				int bloqueado = PlayerPrefs.GetInt(claveNivelBloqueadoSiguiente + (i + 1).ToString());
-				if(bloqueado == (int)1) {
+				if(bloqueado == 1) {
 					niveles[i].bloqueado = true;
 				}
 				else {

@@ -43,7 +43,7 @@ namespace brimeNix
 			if (ani == null)
 			{
 				// Resolved once while caching is on; otherwise looked up again on every run.
-				Component targ = aniTarget == null ? (Component) owningBlox.gameObject.animation : aniTarget.RunAndGetComponent();
+				Component targ = aniTarget == null ? owningBlox.gameObject.animation : aniTarget.RunAndGetComponent();
 				ani = targ as Animation;
 				if (ani == null)
 				{

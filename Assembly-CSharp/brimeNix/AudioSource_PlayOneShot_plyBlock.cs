@@ -62,7 +62,7 @@ namespace brimeNix
 			if (aud == null)
 			{
 				// Resolved once while caching is on; otherwise looked up again on every run.
-				Component targ = target == null ? (Component) owningBlox.gameObject.audio : target.RunAndGetComponent();
+				Component targ = target == null ? owningBlox.gameObject.audio : target.RunAndGetComponent();
 				aud = targ as AudioSource;
 				if (aud == null)
 				{

@@ -53,7 +53,7 @@ namespace brimeNix
 			{
 				// Resolved only when nothing is cached; with caching on, later runs reuse the
 				// first AudioSource found.
-				Component targ = target == null ? (Component) owningBlox.gameObject.audio : target.RunAndGetComponent();
+				Component targ = target == null ? owningBlox.gameObject.audio : target.RunAndGetComponent();
 				aud = targ as AudioSource;
 				if (aud == null)
 				{

@@ -93,7 +93,7 @@ namespace brimeNix
                 value = owningBlox.BloxGlobal.GetVariable(varName);
                 // Creates a null-valued global and returns its reference, so this block never
                 // gives back null on success.
-                if (value == null) { object tmpVal = null; value = owningBlox.BloxGlobal.SetVarValue(varName, tmpVal); }
+                if (value == null) { value = owningBlox.BloxGlobal.SetVarValue(varName, null); }
                 return BlockReturn.OK;
             }
 		

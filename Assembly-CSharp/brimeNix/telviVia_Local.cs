@@ -71,7 +71,7 @@ namespace brimeNix
             {
                 value = gobject.GetLocalVarValue(varName);
                 // A missing variable is created with a null value, so after this read it exists.
-                if (value == null) { object tmpVal = null; value = null; gobject.SetLocalVarValue(varName, tmpVal); }
+                if (value == null) { gobject.SetLocalVarValue(varName, null); }
                 return BlockReturn.OK;
             }
 
@@ -112,7 +112,7 @@ namespace brimeNix
                 value = gobject.GetLocalVariable(varName);
                 // Keeps the reference that SetLocalVarValue returns for the new variable so the
                 // caller gets a usable plyVar, not null.
-                if (value == null) { object tmpVal = null; value = gobject.SetLocalVarValue(varName, tmpVal); }
+                if (value == null) { value = gobject.SetLocalVarValue(varName, null); }
                 return BlockReturn.OK;
             }
 		

@@ -263,7 +263,7 @@ namespace brimeNix
                 value = gobject.GetTempVariable(varName);
                 // Creates a null-valued temp variable and keeps the reference that SetTempVarValue
                 // returns.
-                if (value == null) { object tmpVal = null; value = gobject.SetTempVarValue(varName, tmpVal); }
+                if (value == null) { value = gobject.SetTempVarValue(varName, null); }
                 return BlockReturn.OK;
             }
 		
