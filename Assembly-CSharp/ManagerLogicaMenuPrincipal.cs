@@ -67,7 +67,7 @@ public class ManagerLogicaMenuPrincipal : MonoBehaviour {
 	
 	public void CargarNivel() {
 		musicManager.PlayMusicaConFadeOutGlobal(duracionFadeMusica / 3f, false);
-		nombreNivel = "LevelSelect";
+		nombreNivel = CadenaMensajes.menu_level_select;
 		CargarScreen();
 		anim.FadeMenuOut();
 	}

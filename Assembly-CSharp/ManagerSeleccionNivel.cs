@@ -66,7 +66,7 @@ public class ManagerSeleccionNivel : MonoBehaviour {
 	}
 	
 	public void MostrarMenuDeSalida() {
-		nombreNivel = "MenuPrincipal";
+		nombreNivel = CadenaMensajes.menu_principal;
 		CambiarEstado(ETAPA_MENU_SELECCION.CARGANDO_MENU_PRINCIPAL);
 	}
 	
