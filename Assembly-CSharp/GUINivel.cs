@@ -12,7 +12,7 @@ public class GUINivel: MonoBehaviour {
 
     private int bloqueado;
     private int cantEstrellas;
-    private Image sprite;
+    private Image imagen;
 
     private static ManagerNiveles managerNiveles;
 
@@ -30,7 +30,7 @@ public class GUINivel: MonoBehaviour {
         claveNivelBloqueado = claveNivelBloqueado + this.nroNivel.ToString();
         claveNivelSuperado = claveNivelSuperado + this.nroNivel.ToString();
         managerNiveles = GameObject.FindGameObjectWithTag("MANAGER_NIVEL").GetComponent<ManagerNiveles>();
-        sprite = GetComponent<Image>();
+        imagen = GetComponent<Image>();
         managerMenu = GameObject.FindGameObjectWithTag(CadenaMensajes.menu_principal).GetComponent<ManagerSeleccionNivel>();
         // GetComponentsInChildren returns this object's own Image first. The remaining Images are
         // the stars, and the saved star count must not exceed how many there are.
@@ -73,7 +73,7 @@ public class GUINivel: MonoBehaviour {
 
     private void CambiarImagen(Sprite nuevoSprite)
     {
-        sprite.sprite = nuevoSprite;
+        imagen.sprite = nuevoSprite;
     }
 
     /// <summary>
